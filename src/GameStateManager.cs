@@ -37,7 +37,7 @@ public class GameStateManager : MonoBehaviour
 
     int timeout;
     public string version = "1.0";
-    string updateUrl = "http://www.gamestudio.example/askUpdate.php";
+    public string updateUrl = "http://www.gamestudio.example/askUpdate.php";
     public static GameStateManager Instance;
     public static bool hasUpdate = false;
     public static string marketUrl = string.Empty;

@@ -21,6 +21,8 @@ public class UseItem : MonoBehaviour
         button = GetComponent<UIImageButton>();
         sound = GetComponent<Sound>();
         count = GetComponentInChildren<UILabel>();
+        if (type == ItemType.IceWall)
+            GameManager.Instance.iceWallButton = button;
     }
 
     void OnPress(bool isPressed)

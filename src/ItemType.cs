@@ -1,0 +1,8 @@
+public enum ItemType
+{
+    Magnet,
+    Shield,
+    TimeTweak,
+    IceWall,
+    SecondChance
+}
