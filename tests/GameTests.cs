@@ -48,7 +48,9 @@ public class GameTests
         Assert.Equal("1000", GameStateManager.userinfo["fishes"]);
         Assert.True(ES2.Exists("lastScore") && ES2.Exists("lastInvite11"));
         Assert.Empty(MenuManager.notifications);
-        Run("load Menu", "wait 1.5", "click Accept");
+        Run("load Menu", "wait 1.5");
+        Assert.Equal(new[] { "Rate" }, MenuManager.notifications.Keys);
+        Run("click Accept");
         Assert.Equal("1000", GameStateManager.userinfo["fishes"]);
     }
 
@@ -152,10 +154,15 @@ public class GameTests
     }
 
     [Fact]
-    public void TapKnocksOffOnlyEnemiesWithinReach()
+    public void TapKnocksOffOnlyEnemiesWithinReachWhileNoButtonIsHeld()
     {
         Start();
-        Level("tap");
+        Level();
+        Find("UseShield").SendMessage("OnPress", true);
+        Run("tap");
+        Assert.Equal(0, GameManager.Instance.enemyDead);
+        Find("UseShield").SendMessage("OnPress", false);
+        Run("tap");
         Assert.Equal(1, GameManager.Instance.enemyDead);
         Assert.Single(Object.FindObjectsOfType(typeof(EnemyAI)));
     }

@@ -157,12 +157,9 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            if (ignore)
-                ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-            else
-                ignored.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+            ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
         }
 
         public static bool GetIgnoreLayerCollision(int layer1, int layer2)
