@@ -65,6 +65,8 @@ public class GameManager : MonoBehaviour
         if (sounds == null)
         {
             Transform soundSection = Custom.SearchHierarchyForBone(mainCamera, "Sounds");
+            if (soundSection != null)
+                sounds = soundSection.gameObject;
         }
     }
 

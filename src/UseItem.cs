@@ -106,7 +106,7 @@ public class UseItem : MonoBehaviour
     {
         item = GameStateManager.items[index];
         button.isEnabled = true;
-        if ((PlayerControl.Instance != null && item.type == ItemType.Magnet) || item.type == ItemType.Shield)
+        if (PlayerControl.Instance != null && (item.type == ItemType.Magnet || item.type == ItemType.Shield))
             PlayerControl.Instance.PowerDown(item.type);
         else if (Timer.Instance != null && item.type == ItemType.TimeTweak)
             Timer.Instance.SpeedDown();

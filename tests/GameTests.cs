@@ -217,6 +217,12 @@ public class GameTests
         Assert.Equal(6f, Timer.Instance.speed);
         Run("wait 5.1");
         Assert.Equal(1f, Timer.Instance.speed);
+        TextWriter output = System.Console.Out;
+        StringWriter log = new StringWriter();
+        System.Console.SetOut(log);
+        Run("click UseShield", "enter FallZone Player", "wait 6.1");
+        System.Console.SetOut(output);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
