@@ -6,9 +6,6 @@ public class StorySlide : MonoBehaviour
     float x;
     int ind;
     GameObject[] stories;
-    public StorySlide() : base()
-    {
-    }
     /// <summary>
     /// Acts only on release after a drag. Direction comes from the last drag delta alone; zero
     /// counts as a right swipe.

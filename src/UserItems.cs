@@ -8,9 +8,6 @@ public class UserItems : MonoBehaviour
     private Dictionary<string, UILabel> items = new Dictionary<string, UILabel>();
 
     public static UserItems Instance;
-    public UserItems() : base()
-    {
-    }
     void Awake()
     {
         Instance = this;

@@ -4,9 +4,6 @@ using UnityEngine;
 public class UserPicture : MonoBehaviour
 {
     UITexture texture;
-    public UserPicture() : base()
-    {
-    }
     void OnEnable()
     {
         texture = GetComponent<UITexture>();
