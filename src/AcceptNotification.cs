@@ -28,7 +28,7 @@ public class AcceptNotification : MonoBehaviour
                 {
                     ES2.Save(rateFish, "rateFish", Db.es2settings);
                     // For example, a 1000 reward on 250 saved fish gives 1250.
-                    string fish = (rateFish + (int.Parse(GameStateManager.userinfo["fishes"]))).ToString();
+                    string fish = (rateFish + int.Parse(GameStateManager.userinfo["fishes"])).ToString();
                     GameStateManager.UpdateUserInfo("fishes", fish);
                    // Menu objects may be absent. A failure here does not undo the reward already
                    // saved.

@@ -95,7 +95,7 @@ public class GameManager : MonoBehaviour
             if (www.error == null && !String.IsNullOrEmpty(www.text) && www.text != "false")
             {
                 adShowCount = int.Parse(www.text);
-                if (toNotShow < int.Parse(www.text))
+                if (toNotShow < adShowCount)
                 {
                     toNotShow++;
                     showAd = false;
@@ -179,8 +179,7 @@ public class GameManager : MonoBehaviour
         }
 
         // Score is the survival time.
-        int survivalTime = Custom.Float2Time(Timer.Instance.timer);
-        score = survivalTime;
+        score = Custom.Float2Time(Timer.Instance.timer);
         Sound[] sounds = FindObjectsOfType(typeof(Sound)) as Sound[];
 
         foreach (Sound s in sounds)
@@ -231,7 +230,7 @@ public class GameManager : MonoBehaviour
 
         GameStateManager.UpdateItem(secondChanceInd, -1);
         FriendScore.Instance.Revive();
-        EnemyAI[] es = (FindObjectsOfType(typeof(EnemyAI)) as EnemyAI[]);
+        EnemyAI[] es = FindObjectsOfType(typeof(EnemyAI)) as EnemyAI[];
         foreach (EnemyAI e in es)
         {
             StartCoroutine(e.Revive());

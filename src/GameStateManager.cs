@@ -52,7 +52,7 @@ public class GameStateManager : MonoBehaviour
         }
 
         Instance = this;
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
 
         hasUpdate = false;
         marketUrl = string.Empty;

@@ -24,7 +24,7 @@ public class IceCrush : MonoBehaviour
             // standing.
             if (collision.relativeVelocity.magnitude > force)
             {
-                GameObject particle = (GameObject)Instantiate(crushParticle, transform.position, crushParticle.transform.rotation);
+                Instantiate(crushParticle, transform.position, crushParticle.transform.rotation);
                 gameObject.SetActive(false);
 
                 if (GameManager.Instance != null)

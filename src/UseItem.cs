@@ -43,9 +43,8 @@ public class UseItem : MonoBehaviour
         {
             item = GameStateManager.items[index];
             button.isEnabled = false;
-            int ownedItemCount = GameStateManager.ownedItems[index];
             // The label shows the count after this use: owning 3 shows X2.
-            count.text = "X" + (ownedItemCount -= 1);
+            count.text = "X" + (GameStateManager.ownedItems[index] - 1);
 
             // Saves the decrement at once, so the unit stays spent even if the level is left
             // mid-effect.
