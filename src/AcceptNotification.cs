@@ -15,8 +15,8 @@ public class AcceptNotification : MonoBehaviour
     void OnClick()
     {
         // Only the first key is handled. First() throws if no notification is queued.
-        string ind = MenuManager.notifications.Keys.First();
-        switch (ind)
+        string key = MenuManager.notifications.Keys.First();
+        switch (key)
         {
             case "Rate":
                 ES2.Save(new DateTime(2015, 12, 30, 8, 30, 52).ToString(), "lastRate111");
@@ -53,7 +53,7 @@ public class AcceptNotification : MonoBehaviour
                 FollowUser.Instance.TrackEvent("Accept FbInvite Not", "Accept FbInvite Not", "Accept FbInvite Not", 10);
                 break;
         }
-        MenuManager.notifications.Remove(ind);
+        MenuManager.notifications.Remove(key);
         transform.parent.gameObject.SetActive(false);
         // Checks for notifications resume every second after this window closes.
         ShowNotification.Instance.InvokeRepeating("ChekcNotifications", 1f, 1f);

@@ -35,7 +35,7 @@ public class GameStateManager : MonoBehaviour
     public static string secretKey = "YOUR_SECRET_KEY";
     public static string userMail = string.Empty;
 
-    int timeout;
+    int retries;
     public string version = "1.0";
     public string updateUrl = "http://www.gamestudio.example/askUpdate.php";
     public static GameStateManager Instance;
@@ -197,8 +197,8 @@ public class GameStateManager : MonoBehaviour
 
         if (www.error != null)
         {
-            timeout++;
-            if (timeout < 4)
+            retries++;
+            if (retries < 4)
                 yield return StartCoroutine("CheckUpdate");
             else
                 yield break;
@@ -206,7 +206,7 @@ public class GameStateManager : MonoBehaviour
         else
         {
             ES2.Save(DateTime.Now.ToString(), "updateTime");
-            timeout = 0;
+            retries = 0;
 
             if (!string.IsNullOrEmpty(www.text) && www.text != "false" && www.text != "0")
             {

@@ -30,8 +30,8 @@ public class UserItems : MonoBehaviour
         GetComponent<UIGrid>().Reposition();
     }
 
-    public void UpdateItem(string ind, int count)
+    public void UpdateItem(string type, int count)
     {
-        items[ind].text = "X" + count.ToString();
+        items[type].text = "X" + count.ToString();
     }
 }
